@@ -10,7 +10,7 @@ public class spawnManager : MonoBehaviour {
 
 	void Start () {
 
-		Invoke ("Spawn", Random.Range (1, 2));
+		Invoke ("Spawn", Random.Range (1f, 2f));
 	
 	}
 
